@@ -40,6 +40,7 @@ namespace AxiomScreensaver {
         public delegate int GetUniformLocationFn(uint program, string name);
         public delegate void Uniform1fFn(int location, float x);
         public delegate void Uniform2fFn(int location, float x, float y);
+        public delegate void Uniform3fFn(int location, float x, float y, float z);
 
         // Elk veld heet als de GL-functie zonder "gl"-voorvoegsel.
         public static CreateShaderFn CreateShader;
@@ -57,6 +58,7 @@ namespace AxiomScreensaver {
         public static GetUniformLocationFn GetUniformLocation;
         public static Uniform1fFn Uniform1f;
         public static Uniform2fFn Uniform2f;
+        public static Uniform3fFn Uniform3f;
 
         public static void Load(Func<string, IntPtr> getProcAddress) {
             foreach (System.Reflection.FieldInfo f in typeof(Gl).GetFields()) {

@@ -31,6 +31,16 @@ namespace AxiomScreensaver {
             _program = BuildProgram(Shaders.Prepare(Shaders.VERT), Shaders.Prepare(Shaders.FragmentFor(theme)));
             _uRes = Gl.GetUniformLocation(_program, "uRes");
             _uTime = Gl.GetUniformLocation(_program, "uTime");
+            // Fluid RGB is de LSD-variant: een palet van diep naar helder (uC3 het helderst) met draaiende tint.
+            if (theme == "dark-fluid-rgb") {
+                Gl.UseProgram(_program);
+                Gl.Uniform3f(Gl.GetUniformLocation(_program, "uDark"), 0.015f, 0.012f, 0.03f);
+                Gl.Uniform3f(Gl.GetUniformLocation(_program, "uC1"), 0.05f, 0.10f, 0.45f);
+                Gl.Uniform3f(Gl.GetUniformLocation(_program, "uC2"), 0.05f, 0.55f, 0.35f);
+                Gl.Uniform3f(Gl.GetUniformLocation(_program, "uC3"), 1.0f, 0.80f, 0.55f);
+                Gl.Uniform3f(Gl.GetUniformLocation(_program, "uC4"), 0.90f, 0.20f, 0.30f);
+                Gl.Uniform1f(Gl.GetUniformLocation(_program, "uLsd"), 1f);
+            }
             _watermark = new Watermark(theme);
 
             KeyDown += delegate { Application.Exit(); };

@@ -66,6 +66,21 @@ namespace AxiomScreensaver.Tests {
             using (new Saver(theme)) Assert.True(WaitForFrame());
         }
 
+        [Fact]
+        public void FluidRgbIsColouredAndTurnsItsHues() {
+            using (new Saver("dark-fluid-rgb")) {
+                Assert.True(WaitForFrame());
+                Color[] before = Sample();
+                Thread.Sleep(2000);
+                Color[] after = Sample();
+                Assert.True(before.Average(c => c.GetBrightness()) > 0.15f);
+                Assert.True(before.Average(c => c.GetSaturation()) > 0.15f);
+                // Hue distance around the colour circle, in degrees.
+                double turn = before.Zip(after, (a, b) => 180 - Math.Abs(Math.Abs(a.GetHue() - b.GetHue()) - 180)).Average();
+                Assert.True(turn > 20, "hues turned " + turn);
+            }
+        }
+
         // Pixels of the watermark's fill: the Pi shader keeps this corner dark.
         private static int BrightCornerPixels() {
             int n = 0;
