@@ -54,6 +54,15 @@ namespace AxiomScreensaver {
             _timer.Start();
         }
 
+        // Windows: een eigen DC per venster (CS_OWNDC), zodat de DC van de GL-context geldig blijft.
+        protected override CreateParams CreateParams {
+            get {
+                CreateParams cp = base.CreateParams;
+                cp.ClassStyle |= 0x20;
+                return cp;
+            }
+        }
+
         private void Render() {
             _gl.MakeCurrent();
             int w = ClientSize.Width, h = ClientSize.Height;
