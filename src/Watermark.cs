@@ -46,7 +46,7 @@ namespace AxiomScreensaver {
             float bob = (float)Math.Sin(time * 0.55);
             // Hoogte volgt de schermhoogte; breedte volgt de bitmapverhouding.
             float h = Clamp(screenH * 0.03f, 20f, 46f) * (1f + 0.035f * wave);
-            float w = h * ((float)_texW / (float)_texH);
+            float w = h * ((float)_texW / _texH);
             // At 1080 pixels the margin is about 30.2 px from both the right and bottom edges.
             float margin = Clamp(screenH * 0.028f, 14f, 40f);
             float right = screenW - margin;
@@ -157,7 +157,7 @@ namespace AxiomScreensaver {
                         // alpha.
                         g.Clear(System.Drawing.Color.Transparent);
 
-                        gp.AddString(Text, font.FontFamily, 1, 72f, new System.Drawing.PointF((float)pad, (float)pad), System.Drawing.StringFormat.GenericTypographic);
+                        gp.AddString(Text, font.FontFamily, 1, 72f, new System.Drawing.PointF(pad, pad), System.Drawing.StringFormat.GenericTypographic);
                         // The outline is drawn first. The fill then covers the inner half of the
                         // stroke, leaving a 3.5 px dark rim outside the glyphs.
                         g.DrawPath(outlinePen, gp);
