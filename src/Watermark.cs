@@ -12,6 +12,7 @@ namespace AxiomScreensaver {
     // geladen en per frame met fixed-function GL als quad getekend.
     internal sealed class Watermark {
         private const string Text = "screensaver.example";
+        private const float OutlineWidth = 7f;
         /// <summary>
         /// The texture handle is created once in the constructor and reused by every Draw call.
         /// </summary>
@@ -129,8 +130,8 @@ namespace AxiomScreensaver {
 
         // Tekent de tekst als pad: eerst de omtreklijn, daarna de vulling erover.
         private static System.Drawing.Bitmap BuildBitmap(System.Drawing.Color fill, System.Drawing.Color outline) {
-            // The font size in pixels must match the 72 passed to AddString, so the measured size
-            // fits the path drawn later.
+            // AddString takes the same style and pixel size, so the measured size fits the path
+            // drawn later.
             using (System.Drawing.Font font = new System.Drawing.Font("Segoe UI", 72f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel)) {
                 System.Drawing.SizeF glyphSize;
                 // A 1×1 bitmap exists only to get a Graphics object for measuring.
@@ -141,14 +142,14 @@ namespace AxiomScreensaver {
                 }
 
                 // Ruimte rond de tekst voor de omtreklijn.
-                int pad = (int)Math.Ceiling(7d) + 6;
+                int pad = (int)Math.Ceiling(OutlineWidth) + 6;
                 int W = (int)Math.Ceiling(glyphSize.Width) + pad * 2;
                 int H = (int)Math.Ceiling(glyphSize.Height) + pad * 2;
 
                 System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(W, H, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
                 using (System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath())
-                using (System.Drawing.Pen outlinePen = new System.Drawing.Pen(outline, 7f)) {
+                using (System.Drawing.Pen outlinePen = new System.Drawing.Pen(outline, OutlineWidth)) {
                     outlinePen.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
                     using (System.Drawing.SolidBrush glyphBrush = new System.Drawing.SolidBrush(fill)) {
                         g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -157,7 +158,7 @@ namespace AxiomScreensaver {
                         // alpha.
                         g.Clear(System.Drawing.Color.Transparent);
 
-                        gp.AddString(Text, font.FontFamily, 1, 72f, new System.Drawing.PointF(pad, pad), System.Drawing.StringFormat.GenericTypographic);
+                        gp.AddString(Text, font.FontFamily, (int)font.Style, font.Size, new System.Drawing.PointF(pad, pad), System.Drawing.StringFormat.GenericTypographic);
                         // The outline is drawn first. The fill then covers the inner half of the
                         // stroke, leaving a 3.5 px dark rim outside the glyphs.
                         g.DrawPath(outlinePen, gp);
