@@ -456,19 +456,19 @@ namespace AxiomScreensaver {
             string[] lines = source.Replace("\r\n", "\n").Split('\n');
             // This stays true from the #ifdef line up to and including the first following #endif,
             // and both of those lines are dropped.
-            bool inFoldBlock = false;
+            bool inPrecisionBlock = false;
             foreach (string rawLine in lines) {
                 // The trimmed copy is only used for matching. The untrimmed line is what gets
                 // written, so indentation survives.
                 string line = rawLine.Trim();
 
-                if (inFoldBlock) {
+                if (inPrecisionBlock) {
                     // Sla het blok over tot en met de bijbehorende #endif.
-                    if (line.StartsWith("#endif")) inFoldBlock = false;
+                    if (line.StartsWith("#endif")) inPrecisionBlock = false;
                     continue;
                 }
                 if (line.StartsWith("#ifdef GL_FRAGMENT_PRECISION_HIGH")) {
-                    inFoldBlock = true;
+                    inPrecisionBlock = true;
                     continue;
                 }
                 // This catches a bare precision line outside the #ifdef block, such as the one at
