@@ -186,15 +186,15 @@ namespace AxiomScreensaver {
 
             // The texture stays bound after this returns, and Draw binds it again each frame
             // anyway.
-            uint h = Gl.GenTexture();
-            Gl.glBindTexture(3553u, h);
+            uint tex = Gl.GenTexture();
+            Gl.glBindTexture(3553u, tex);
             Gl.glTexParameteri(3553u, 10241u, 9729);
             Gl.glTexParameteri(3553u, 10240u, 9729);
             Gl.glTexParameteri(3553u, 10242u, 33071);
             Gl.glTexParameteri(3553u, 10243u, 33071);
             // GDI+ levert BGRA; dat gaat direct als GL_BGRA naar de textuur.
             Gl.glTexImage2D(3553u, 0, 6408, W, H, 0, 32993u, 5121u, bytes);
-            return h;
+            return tex;
         }
     }
 }
